@@ -1,0 +1,11 @@
+using Cameras.Settings;
+
+namespace Cameras {
+    public enum AudioPlayerState {
+        Idle,
+        Loaded,
+        Starting,
+        Playing,
+        Stopping
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace Cameras
+{
+    public sealed class BroadcastingFailedEventArgs : EventArgs
+    {
+        readonly string failureMessage;
+
+        #region broadcasting
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public BroadcastingFailedEventArgs(string failureMessage)
+        {
+            this.failureMessage = failureMessage;
+        }
+
+        #endregion
+
+        #region Properties
+
+        public string FailureMessage
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return failureMessage; }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace Cameras
+{
+    public sealed class BroadcastingPortSwitchedEventArgs : EventArgs
+    {
+        readonly int portNumber;
+
+        #region broadcasting
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public BroadcastingPortSwitchedEventArgs(int portNumber)
+        {
+            this.portNumber = portNumber;
+        }
+
+        #endregion
+
+        #region Properties
+
+        public int NewBroadcastingPort
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return portNumber; }
+        }
+
+        #endregion
+    }
+}

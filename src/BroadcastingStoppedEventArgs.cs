@@ -1,0 +1,31 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace Cameras
+{
+    public sealed class BroadcastingStoppedEventArgs : EventArgs
+    {
+        ReasonForStoppingBroadcasting reasonForStoppingBroadcasting;
+
+        #region broadcasting
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public BroadcastingStoppedEventArgs(ReasonForStoppingBroadcasting reasonForStoppingBroadcasting)
+        {
+            Reason = reasonForStoppingBroadcasting;
+        }
+        #endregion
+
+        #region Properties
+
+        public ReasonForStoppingBroadcasting Reason
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return reasonForStoppingBroadcasting; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            private set { reasonForStoppingBroadcasting = value; }
+        }
+
+        #endregion
+    }
+}

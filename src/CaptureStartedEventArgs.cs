@@ -1,0 +1,28 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace Cameras
+{
+    public class CaptureStartedEventArgs : EventArgs
+    {
+        CaptureStartReason reason;
+
+        public CaptureStartReason Reason
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return reason; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            private set { reason = value; }
+        }
+
+        #region capturestartedeventargs
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CaptureStartedEventArgs(CaptureStartReason reason)
+        {
+            Reason = reason;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace Cameras
+{
+    public class EmailNotificationEventArgs : EventArgs
+    {
+        #region emailnotification
+
+        EmailType emailType;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public EmailNotificationEventArgs(EmailType emailType)
+        {
+            this.EmailType = emailType;
+        }
+
+        #endregion
+
+        #region Properties
+
+        public EmailType EmailType
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return emailType; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            private set { emailType = value; }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,15 @@
+using System.Runtime.CompilerServices;
+
+namespace Cameras
+{
+    public sealed class EmailNotificationSentEventArgs : EmailNotificationEventArgs
+    {
+        #region emailnotification
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public EmailNotificationSentEventArgs(EmailType emailType)
+            : base(emailType)
+        {
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,15 @@
+using System.Runtime.CompilerServices;
+
+namespace Cameras
+{
+    public sealed class EmailNotificationStartedEventArgs : EmailNotificationEventArgs
+    {
+        #region emailnotification
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public EmailNotificationStartedEventArgs(EmailType emailType)
+            : base(emailType)
+        {
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace Cameras
+{
+    public sealed class MonitoringStartedEventArgs : EventArgs
+    {
+        MonitoringStartReason reason;
+
+        #region monitoring
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public MonitoringStartedEventArgs(MonitoringStartReason reason)
+        {
+            Reason = reason;
+        }
+        #endregion
+
+        #region Properties
+
+        public MonitoringStartReason Reason
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return reason; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            private set { reason = value; }
+        }
+        #endregion
+    }
+}

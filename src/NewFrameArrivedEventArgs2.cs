@@ -1,0 +1,28 @@
+using System;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+
+namespace Cameras
+{
+    public class NewFrameArrivedEventArgs2 : EventArgs
+    {
+        #region recording
+
+        Image image;
+
+        public Image Frame
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return image; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            private set { image = value; }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public NewFrameArrivedEventArgs2(Image frame)
+        {
+            Frame = frame;
+        }
+        #endregion
+    }
+}
