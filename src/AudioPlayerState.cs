@@ -1,5 +1,3 @@
-using Cameras.Settings;
-
 namespace Cameras {
     public enum AudioPlayerState {
         Idle,

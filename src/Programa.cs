@@ -8,7 +8,7 @@ internal static class Programa {
         if (argumentos.Length > 0 && argumentos[0] == "--ligar-painel") {
             int porta = 8600;
             if (argumentos.Length > 1) {
-                int.TryParse(argumentos[1], out porta);
+                porta = int.TryParse(argumentos[1], out int lida) ? lida : porta;
             }
 
             if (!Janela.PortaAberta("127.0.0.1", porta)) {
