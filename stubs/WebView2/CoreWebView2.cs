@@ -68,9 +68,8 @@ namespace Microsoft.Web.WebView2.Core
         internal string Cabecalho(Uri endereco)
         {
             return string.Join("; ", cookies
-                .Where(c => endereco.Host.Equals(c.Domain, StringComparison.OrdinalIgnoreCase)
-                    || endereco.Host.EndsWith("." + c.Domain.TrimStart('.'), StringComparison.OrdinalIgnoreCase))
-                .Where(c => endereco.AbsolutePath.StartsWith(c.Path) && (!c.IsSecure || endereco.Scheme == "https") && c.Expires > DateTime.Now)
+                .Where(c => endereco.Host.Equals(c.Domain, StringComparison.OrdinalIgnoreCase) && endereco.AbsolutePath.StartsWith(c.Path))
+                .Where(c => (!c.IsSecure || endereco.Scheme == "https") && c.Expires > DateTime.Now)
                 .Select(c => c.Name + "=" + c.Value));
         }
     }

@@ -44,16 +44,18 @@ namespace Microsoft.Web.WebView2.WinForms
                 Texto(pagina, html.Substring(desde, parte.Index - desde));
                 desde = parte.Index + parte.Length;
                 var rotulo = Limpar(parte.Groups[3].Value);
-                var href = Atributo(parte.Groups[2].Value, "href");
-                var mensagem = Regex.Match(Atributo(parte.Groups[2].Value, "onclick") ?? "", "chrome\\.webview\\.postMessage\\('([^']*)'\\)");
-                if (parte.Groups[1].Value.ToLowerInvariant() == "a" && href != null)
+                var atributos = parte.Groups[2].Value;
+                bool link = parte.Groups[1].Value.ToLowerInvariant() == "a";
+                var href = Atributo(atributos, "href");
+                var mensagem = Regex.Match(Atributo(atributos, "onclick") ?? "", "chrome\\.webview\\.postMessage\\('([^']*)'\\)");
+                if (link && href != null)
                 {
                     Uri destino;
                     var alvo = origem != null && Uri.TryCreate(origem, href, out destino) ? destino.AbsoluteUri : href;
-                    bool novaJanela = Atributo(parte.Groups[2].Value, "target") == "_blank";
+                    bool novaJanela = Atributo(atributos, "target") == "_blank";
                     Botao(pagina, rotulo, true, () => CoreWebView2.AbrirLink(alvo, novaJanela));
                 }
-                else if (parte.Groups[1].Value.ToLowerInvariant() == "button" && mensagem.Success)
+                else if (!link && mensagem.Success)
                     Botao(pagina, rotulo, false, () => CoreWebView2.Mensagem(mensagem.Groups[1].Value));
                 else
                     Texto(pagina, rotulo);
