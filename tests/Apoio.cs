@@ -30,9 +30,10 @@ public sealed class Pasta : IDisposable
         Environment.SetEnvironmentVariable("PAINEL_PERFIL", null);
     }
 
-    public string Perfil(string nome = "")
+    /// <summary>The default profile's folder.</summary>
+    public string Perfil
     {
-        return Path.Combine(Caminho, "dados", "PainelCameras", "programa" + nome);
+        get { return Path.Combine(Caminho, "dados", "PainelCameras", "programa"); }
     }
 
     /// <summary>Starts PainelDeCameras.exe from programa/bin, two folders below a copy of the panel

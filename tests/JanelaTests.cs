@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -24,7 +23,7 @@ public class JanelaTests
             {
                 Assert.True(Pasta.Esperar(() => tela.Na(() => tela.Janela.Text) == "Painel de teste"));
                 Assert.Equal(new[] { "/" }, painel.Caminhos());
-                Assert.Equal(painel.Raiz, File.ReadAllText(Path.Combine(pasta.Perfil(), "endereco.txt")));
+                Assert.Equal(painel.Raiz, File.ReadAllText(Path.Combine(pasta.Perfil, "endereco.txt")));
                 chave = Chave(painel);
                 Assert.Matches("^[0-9a-f]{64}$", chave);
                 Assert.NotNull(painel.Pedidos[0].Cookies["painel_aparelho_nome"]);
@@ -49,7 +48,7 @@ public class JanelaTests
             File.WriteAllText(Path.Combine(pasta.Caminho, "programa", "bin", "painel.txt"), "# endereço do painel\n" + painel.Raiz + "\n");
             pasta.Rodar("", Pasta.PortaLivre());
             Assert.True(Pasta.Esperar(() => painel.Caminhos().Length == 1));
-            Assert.Equal(painel.Raiz, File.ReadAllText(Path.Combine(pasta.Perfil(), "endereco.txt")));
+            Assert.Equal(painel.Raiz, File.ReadAllText(Path.Combine(pasta.Perfil, "endereco.txt")));
         }
     }
 
@@ -64,7 +63,7 @@ public class JanelaTests
             Assert.Equal("http://", tela.Pergunta());
             tela.Responder(null);
             Assert.True(Pasta.Esperar(() => tela.Fechada));
-            Assert.False(File.Exists(Path.Combine(pasta.Perfil(), "endereco.txt")));
+            Assert.False(File.Exists(Path.Combine(pasta.Perfil, "endereco.txt")));
         }
     }
 
@@ -74,13 +73,13 @@ public class JanelaTests
         using (var pasta = new Pasta())
         using (var painel = new Servidor())
         {
-            Directory.CreateDirectory(pasta.Perfil());
-            File.WriteAllText(Path.Combine(pasta.Perfil(), "endereco.txt"), "http://127.0.0.1:1/");
+            Directory.CreateDirectory(pasta.Perfil);
+            File.WriteAllText(Path.Combine(pasta.Perfil, "endereco.txt"), "http://127.0.0.1:1/");
             using (var tela = new Tela(painel.Raiz + "convite/abc123"))
             {
                 Assert.True(tela.Mostra("Caminho: /convite/abc123"));
                 Assert.Equal(new[] { "/convite/abc123" }, painel.Caminhos());
-                Assert.Equal(painel.Raiz, File.ReadAllText(Path.Combine(pasta.Perfil(), "endereco.txt")));
+                Assert.Equal(painel.Raiz, File.ReadAllText(Path.Combine(pasta.Perfil, "endereco.txt")));
             }
         }
     }
@@ -161,7 +160,7 @@ public class JanelaTests
         using (var outro = new Servidor("Outro painel"))
         using (var tela = new Tela(painel.Raiz))
         {
-            var endereco = Path.Combine(pasta.Perfil(), "endereco.txt");
+            var endereco = Path.Combine(pasta.Perfil, "endereco.txt");
             Assert.True(tela.Mostra("Caminho: /"));
             tela.Tecla(Keys.Control | Keys.Shift | Keys.E);
             Assert.Equal(painel.Raiz, tela.Pergunta());
@@ -189,7 +188,7 @@ public class JanelaTests
             var area = new System.Drawing.Rectangle(40, 30, 600, 420);
             using (var tela = new Tela(painel.Raiz))
                 tela.Na(() => tela.Janela.Bounds = area);
-            Assert.Equal("40 30 600 420 0", File.ReadAllText(Path.Combine(pasta.Perfil(), "janela.txt")));
+            Assert.Equal("40 30 600 420 0", File.ReadAllText(Path.Combine(pasta.Perfil, "janela.txt")));
             using (var tela = new Tela(painel.Raiz))
                 Assert.Equal(area, tela.Na(() => tela.Janela.Bounds));
             System.Environment.SetEnvironmentVariable("PAINEL_PERFIL", "outro");

@@ -144,7 +144,7 @@ namespace Microsoft.Web.WebView2.Core
             }
             var pedido = (HttpWebRequest)WebRequest.Create(uri);
             pedido.UserAgent = Settings.UserAgent;
-            pedido.Headers[HttpRequestHeader.Cookie] = CookieManager.Cabecalho(new Uri(uri));
+            pedido.Headers[HttpRequestHeader.Cookie] = CookieManager.Cabecalho(pedido.RequestUri);
             Task.Run(() =>
             {
                 using (var resposta = pedido.GetResponse())
@@ -161,7 +161,7 @@ namespace Microsoft.Web.WebView2.Core
                     return;
                 }
                 endereco = uri;
-                Mostrar(pagina.Result, new Uri(uri));
+                Mostrar(pagina.Result, pedido.RequestUri);
                 Concluir(true, CoreWebView2WebErrorStatus.Unknown);
             })));
         }

@@ -68,9 +68,8 @@ namespace Microsoft.Web.WebView2.WinForms
 
         void Texto(Control pagina, string html)
         {
-            // Block ends and line breaks start a new label; other tags are dropped.
-            html = Regex.Replace(html, "</(p|h[1-6]|div|li|main|tr)>|<br\\b[^>]*>", "\n", Opcoes);
-            foreach (var linha in Regex.Replace(html, "<[^>]*>", " ").Split('\n'))
+            // Block ends and line breaks start a new label; Limpar drops the other tags.
+            foreach (var linha in Regex.Split(html, "</(?:p|h[1-6]|div|li|main|tr)>|<br\\b[^>]*>", Opcoes))
             {
                 var texto = Limpar(linha);
                 if (texto.Length > 0) pagina.Controls.Add(new Label { Text = texto, AutoSize = true, MaximumSize = new Size(Math.Max(Width - 48, 200), 0) });
