@@ -135,28 +135,44 @@ public sealed class Servidor : IDisposable
 }
 
 /// <summary>
-/// Janela run as Programa runs it, on a thread of its own with a message loop; the test reads and
-/// clicks through the window's controls.
+/// Janela run as Programa runs it, on a thread with a message loop; the test reads and clicks
+/// through the window's controls. Mono's WindowsFormsSynchronizationContext posts every await to
+/// the thread that first made one, so all windows share one such thread, as in the program.
 /// </summary>
 internal sealed class Tela : IDisposable
 {
+    static Control linha;
     public Janela Janela;
-    readonly Thread linha;
     Form caixa;
+
+    static Control Linha()
+    {
+        Control marca = null;
+        var fio = new Thread(() =>
+        {
+            var nova = new Control();
+            nova.CreateControl();
+            marca = nova;
+            Application.Run();
+        }) { IsBackground = true };
+        fio.SetApartmentState(ApartmentState.STA);
+        fio.Start();
+        Pasta.Esperar(() => marca != null);
+        return marca;
+    }
 
     public Tela(string pedido)
     {
-        linha = new Thread(() =>
+        if (linha == null) linha = Linha();
+        linha.BeginInvoke(new Action(() =>
         {
             Janela = new Janela(pedido);
-            Application.Run(Janela);
-        });
-        linha.SetApartmentState(ApartmentState.STA);
-        linha.Start();
+            Janela.Show();
+        }));
         Assert.True(Pasta.Esperar(() => Janela != null && Janela.IsHandleCreated));
     }
 
-    public bool Fechada { get { return !linha.IsAlive; } }
+    public bool Fechada { get { return Janela.IsDisposed; } }
 
     public T Na<T>(Func<T> acao)
     {
@@ -213,6 +229,6 @@ internal sealed class Tela : IDisposable
     public void Dispose()
     {
         if (!Fechada) Janela.BeginInvoke(new Action(Janela.Close));
-        Assert.True(linha.Join(10000));
+        Assert.True(Pasta.Esperar(() => Fechada, 10));
     }
 }
