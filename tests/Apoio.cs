@@ -195,15 +195,27 @@ internal sealed class Tela : IDisposable
         return Pasta.Esperar(() => Pagina.Contains(texto));
     }
 
+    /// <summary>Clicks the button as the mouse does, leaving the focus on it.</summary>
     public void Clicar(string rotulo)
     {
-        Janela.BeginInvoke(new Action(() => Todos(Janela).OfType<Button>().First(b => b.Text == rotulo).PerformClick()));
+        Janela.BeginInvoke(new Action(() =>
+        {
+            var botao = Todos(Janela).OfType<Button>().First(b => b.Text == rotulo);
+            botao.Focus();
+            botao.PerformClick();
+        }));
     }
 
+    /// <summary>Gives the key to the control that holds the focus, which hands it up to the window
+    /// as the keyboard does; with no focused control the key is lost.</summary>
     public void Tecla(Keys tecla)
     {
         var mensagem = new Message();
-        Janela.BeginInvoke(new Action(() => typeof(Janela).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Janela, new object[] { mensagem, tecla })));
+        Janela.BeginInvoke(new Action(() =>
+        {
+            var focado = Todos(Janela).FirstOrDefault(c => c.Focused);
+            if (focado != null) typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(focado, new object[] { mensagem, tecla });
+        }));
     }
 
     /// <summary>Waits for the address prompt and gives back what it shows.</summary>
@@ -220,6 +232,8 @@ internal sealed class Tela : IDisposable
         var esta = caixa;
         Janela.BeginInvoke(new Action(() =>
         {
+            // A window manager gives the window its focus back when the prompt closes; there is none here.
+            esta.FormClosed += (s, e) => Janela.BeginInvoke(new Action(() => { if (!Janela.IsDisposed && Janela.ActiveControl != null) Janela.ActiveControl.Focus(); }));
             if (resposta != null) esta.Controls.OfType<TextBox>().Single().Text = resposta;
             esta.Controls.OfType<Button>().First(b => b.Text == (resposta != null ? "Abrir" : "Cancelar")).PerformClick();
         }));

@@ -162,6 +162,9 @@ public class JanelaTests
         {
             var endereco = Path.Combine(pasta.Perfil, "endereco.txt");
             Assert.True(tela.Mostra("Caminho: /"));
+            // The clicked link, which holds the focus, goes with its page.
+            tela.Clicar("Câmeras");
+            Assert.True(tela.Mostra("Caminho: /cameras"));
             tela.Tecla(Keys.Control | Keys.Shift | Keys.E);
             Assert.Equal(painel.Raiz, tela.Pergunta());
             tela.Responder(null);
@@ -175,7 +178,7 @@ public class JanelaTests
 
             tela.Tecla(Keys.F5);
             Assert.True(Pasta.Esperar(() => outro.Caminhos().Length == 2));
-            Assert.Single(painel.Pedidos);
+            Assert.Equal(2, painel.Pedidos.Count);
         }
     }
 

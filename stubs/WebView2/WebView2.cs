@@ -62,8 +62,11 @@ namespace Microsoft.Web.WebView2.WinForms
             }
             Texto(pagina, html.Substring(desde));
 
+            // A page being replaced that held the focus hands it to the control, as the browser keeps it.
+            bool foco = ContainsFocus;
             while (Controls.Count > 0) Controls[0].Dispose();
             Controls.Add(pagina);
+            if (foco) Focus();
         }
 
         void Texto(Control pagina, string html)
