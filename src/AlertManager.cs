@@ -565,9 +565,9 @@ namespace Cameras
             mAudioAlarmSettings =
                 (IAudioAlarmSettings)mCameraProperties.Settings.AudioAlarmSettings.Clone();
 
-            // set the interval
-            mTimeExpendedResetTimer.Interval =
-                mAudioAlarmSettings.IntervalToWaitBetweenSoundAlerts.TotalMilliseconds;
+            // set the interval; the timer refuses zero, so no wait becomes one millisecond
+            mTimeExpendedResetTimer.Interval = Math.Max(1,
+                mAudioAlarmSettings.IntervalToWaitBetweenSoundAlerts.TotalMilliseconds);
         }
 
         #endregion

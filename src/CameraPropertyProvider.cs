@@ -99,10 +99,11 @@ namespace Cameras
 
             var tmp = pVideoInputFilter as IAMVideoProcAmp;
 
-            if (tmp == null)
-                return null;
+            var settings = tmp == null ? null : GetCurrentSettings(tmp);
 
-            return GetCurrentSettings(tmp);
+            ReleaseComObject(ref pVideoInputFilter);
+
+            return settings;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -117,12 +118,20 @@ namespace Cameras
             hr = graph.AddFilter(videoInputFilter, FilterNameText);
 
             if (hr < 0)
+            {
+                ReleaseComObject(ref graph);
+                ReleaseComObject(ref graphBuilder);
                 return;
+            }
 
             hr = graphBuilder.SetFiltergraph(graph);
 
             if (hr < 0)
+            {
+                ReleaseComObject(ref graph);
+                ReleaseComObject(ref graphBuilder);
                 return;
+            }
 
             SetClosetResolution(graphBuilder, videoInputFilter,
                 captureSettings.VideoResolution.HasValue ? captureSettings.VideoResolution.Value : new Size(640, 480));

@@ -324,7 +324,7 @@ internal class Janela : Form
     {
         // Keys handled here return true, so they never reach the page.
         if (tecla == Keys.F5 && web.CoreWebView2 != null) { web.CoreWebView2.Reload(); return true; }
-        if (tecla == (Keys.E | Keys.Shift | Keys.Control)) { TrocarEndereco(); return true; }
+        if (tecla == (Keys.E | Keys.Shift | Keys.Control) && web.CoreWebView2 != null) { TrocarEndereco(); return true; }
         if (tecla == Keys.F11 && web.CoreWebView2 != null)
         {
             // When the page itself holds fullscreen, F11 asks the page to leave it. The
@@ -410,7 +410,7 @@ internal class Janela : Form
         // The cookies are written again because they are bound to painel.Host, which may just have
         // changed.
         DefinirChaveDoAparelho();
-        // Relies on the browser already being created.
+        // Relies on the browser already being created, which ProcessCmdKey checks.
         web.CoreWebView2.Navigate(u.AbsolutePath.StartsWith("/convite/") ? u.AbsoluteUri : painel.AbsoluteUri);
     }
 
