@@ -95,8 +95,8 @@ internal class Janela : Form
             // A value of " trabalho " is trimmed to "-trabalho", giving the folder
             // "programa-trabalho". An unset or blank variable gives "" and the plain "programa"
             // folder.
-            string suporte = Environment.GetEnvironmentVariable("PAINEL_PERFIL");
-            if (!string.IsNullOrWhiteSpace(suporte)) return "-" + suporte.Trim();
+            string perfil = Environment.GetEnvironmentVariable("PAINEL_PERFIL");
+            if (!string.IsNullOrWhiteSpace(perfil)) return "-" + perfil.Trim();
             return "";
         }
     }
@@ -241,15 +241,15 @@ internal class Janela : Form
                     MostrarAviso("Não consegui ligar o painel", "Abra a pasta do painel e rode o arquivo Iniciar Painel.bat para ver o motivo.", true);
                     return;
                 }
-                bool no = false;
+                bool aberta = false;
                 // Polls every 500 ms up to 600 times, so the wait lasts about 300 s (five minutes)
                 // on top of the first 1.5 s before giving up.
-                for (int t = 0; t < 600 && !no; t++)
+                for (int t = 0; t < 600 && !aberta; t++)
                 {
                     await Task.Delay(500);
-                    no = PortaAberta(painel.Host, painel.Port);
+                    aberta = PortaAberta(painel.Host, painel.Port);
                 }
-                if (!no)
+                if (!aberta)
                 {
                     MostrarAviso("O painel não respondeu", "Veja o arquivo painel.log na pasta de dados do painel, ou rode o Iniciar Painel.bat.", true);
                     return;
@@ -273,9 +273,9 @@ internal class Janela : Form
                 // The wait handle also signals when the connection fails, so Connected is checked
                 // as well. Any exception, such as a name that doesn't resolve, makes the result
                 // false.
-                bool no = espera.AsyncWaitHandle.WaitOne(400) && teste.Connected;
-                if (no) teste.EndConnect(espera);
-                return no;
+                bool aberta = espera.AsyncWaitHandle.WaitOne(400) && teste.Connected;
+                if (aberta) teste.EndConnect(espera);
+                return aberta;
             }
         }
         catch { return false; }
