@@ -26,31 +26,31 @@ namespace Cameras
 
             ShowPropertyPageDialog(pVideoInputFilter, parentWindow, captureSettings.VideoDeviceName);
 
-            var tmp = pVideoInputFilter as IAMVideoProcAmp;
+            var videoProcAmp = pVideoInputFilter as IAMVideoProcAmp;
 
-            if (tmp != null)
+            if (videoProcAmp != null)
             {
-                var o = GetCurrentSettings(tmp);
+                var colorSettings = GetCurrentSettings(videoProcAmp);
 
-                if (!HasColorSettings(o))
-                    captureSettings.ColorSettings = o;
+                if (!AreAllColorSettingsZero(colorSettings))
+                    captureSettings.ColorSettings = colorSettings;
             }
 
             ReleaseComObject(ref pVideoInputFilter);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static bool HasColorSettings(IColorSettings o)
+        static bool AreAllColorSettingsZero(IColorSettings colorSettings)
         {
-            return o.BacklightCompensation == 0 &&
-                   o.Brightness == 0 &&
-                   o.Contrast == 0 &&
-                   o.Gain == 0 &&
-                   o.Gamma == 0 &&
-                   o.Hue == 0 &&
-                   o.Saturation == 0 &&
-                   o.Sharpness == 0 &&
-                   o.WhiteBalance == 0;
+            return colorSettings.BacklightCompensation == 0 &&
+                   colorSettings.Brightness == 0 &&
+                   colorSettings.Contrast == 0 &&
+                   colorSettings.Gain == 0 &&
+                   colorSettings.Gamma == 0 &&
+                   colorSettings.Hue == 0 &&
+                   colorSettings.Saturation == 0 &&
+                   colorSettings.Sharpness == 0 &&
+                   colorSettings.WhiteBalance == 0;
         }
 
         /// <summary>
@@ -97,9 +97,9 @@ namespace Cameras
             var pVideoInputFilter =
                 (IBaseFilter) CreateDeviceInstanceByMoniker(captureSettings.VideoDeviceMoniker);
 
-            var tmp = pVideoInputFilter as IAMVideoProcAmp;
+            var videoProcAmp = pVideoInputFilter as IAMVideoProcAmp;
 
-            var settings = tmp == null ? null : GetCurrentSettings(tmp);
+            var settings = videoProcAmp == null ? null : GetCurrentSettings(videoProcAmp);
 
             ReleaseComObject(ref pVideoInputFilter);
 
@@ -156,7 +156,7 @@ namespace Cameras
                         try
                         {
                             hr =
-                                DShowProxy.OleCreatePropertyFrame(
+                                Interop.NativeMethods.OleCreatePropertyFrame(
                                     parentWindowHandle,
                                     0,
                                     0,
@@ -217,12 +217,12 @@ namespace Cameras
 
             try
             {
-                if (caGuid.cElems != 0 && caGuid.pElems != (IntPtr) 0)
+                if (caGuid.cElems != 0 && caGuid.pElems != IntPtr.Zero)
                 {
                     try
                     {
                         hr =
-                            DShowProxy.OleCreatePropertyFrame(
+                            Interop.NativeMethods.OleCreatePropertyFrame(
                                 windowParentHandle,
                                 0,
                                 0,
@@ -294,20 +294,20 @@ namespace Cameras
         private static void SetClosetResolution(ICaptureGraphBuilder2 graphBuilder, IBaseFilter videoInputFilter,
                                                 Size finalSize)
         {
-            object o;
+            object videoSourceObj;
 
             graphBuilder.FindInterface(PinCategory.Capture, MediaType.Video, videoInputFilter,
-                                       typeof(IAMStreamConfig).GUID, out o);
+                                       typeof(IAMStreamConfig).GUID, out videoSourceObj);
 
-            if (o == null)
+            if (videoSourceObj == null)
                 return;
 
-            if (!(o is IAMStreamConfig))
+            if (!(videoSourceObj is IAMStreamConfig))
                 return;
 
             AMMediaType mediaType;
 
-            var videoStreamConfig = o as IAMStreamConfig;
+            var videoStreamConfig = videoSourceObj as IAMStreamConfig;
 
             hr = videoStreamConfig.GetFormat(out mediaType);
 
@@ -359,7 +359,7 @@ namespace Cameras
             {
                 DsUtils.FreeAMMediaType(mediaType);
                 
-                ReleaseComObject(ref o);
+                ReleaseComObject(ref videoSourceObj);
             }
         }
 
@@ -410,34 +410,34 @@ namespace Cameras
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static object CreateDeviceInstanceByMoniker(string deviceMoniker)
         {
-            object o = null;
+            object deviceInstance = null;
 
             IBindCtx bindCtx;
 
             int cbEaten = 0;
 
-            if (DShowProxy.CreateBindCtx(0, out bindCtx) == 0)
+            if (Interop.NativeMethods.CreateBindCtx(0, out bindCtx) == 0)
             {
                 IMoniker moniker;
 
-                if (DShowProxy.MkParseDisplayName(bindCtx, deviceMoniker, ref cbEaten, out moniker) == 0)
+                if (Interop.NativeMethods.MkParseDisplayName(bindCtx, deviceMoniker, ref cbEaten, out moniker) == 0)
                 {
                     try
                     {
                         var guid = typeof(IBaseFilter).GUID;
 
-                        moniker.BindToObject(null, null, ref guid, out o);
+                        moniker.BindToObject(null, null, ref guid, out deviceInstance);
                     }
                     catch (Exception)
                     {
-                        o = null;
+                        deviceInstance = null;
                     }
                     ReleaseComObject(ref moniker);
                 }
                 ReleaseComObject(ref bindCtx);
             }
 
-            return o;
+            return deviceInstance;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
