@@ -7,14 +7,10 @@ namespace Cameras
     /// </summary>
     public static class AlertManagerFactory
     {
-        #region alertmanagerfactory
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static IAlertManager CreateAlertManager(ICameraProperties cameraProperties)
         {
             return new AlertManager(cameraProperties);
         }
-
-        #endregion
     }
 }

@@ -11,15 +11,11 @@ namespace Cameras
     {
         readonly Exception exception;
 
-        #region audioalarmfailedeventargs
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         public AudioAlarmFailedEventArgs(Exception exception)
         {
             this.exception = exception;
         }
-
-        #endregion
 
         #region Properties
 

@@ -4,8 +4,6 @@ namespace Cameras
 {
     public sealed class BroadcastInfo
     {
-        #region broadcastinfo
-
         string broadcastUrl;
 
         /// <param name="broadcastUrl">The URL to access camera broadcast</param>
@@ -15,8 +13,6 @@ namespace Cameras
             BroadcastUrl = broadcastUrl;
         }
         
-        #endregion
-
         public string BroadcastUrl
         {
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -11,8 +11,6 @@ namespace Cameras
         readonly int port;
         readonly string dnsName;
 
-        #region broadcastviewerinfo
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         public BroadcastViewerInfo(string ipAddress, int port, string dnsName)
         {
@@ -20,8 +18,6 @@ namespace Cameras
             this.port = port;
             this.dnsName = dnsName;
         }
-
-        #endregion
 
         #region Properties
 

@@ -7,15 +7,11 @@ namespace Cameras
     {
         readonly string failureMessage;
 
-        #region broadcasting
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         public BroadcastingFailedEventArgs(string failureMessage)
         {
             this.failureMessage = failureMessage;
         }
-
-        #endregion
 
         #region Properties
 

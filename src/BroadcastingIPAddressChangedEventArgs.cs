@@ -5,8 +5,6 @@ namespace Cameras
 {
     public sealed class BroadcastingIPAddressChangedEventArgs : EventArgs
     {
-        #region broadcasting
-
         string newIPAddress;
         string newBroadcastingUrl;
 
@@ -16,8 +14,6 @@ namespace Cameras
             IPAddress = newIPAddress;
             BroadcastingUrl = newBroadcastingUrl;
         }
-
-        #endregion
 
         #region Properties
 

@@ -7,15 +7,11 @@ namespace Cameras
     {
         readonly int portNumber;
 
-        #region broadcasting
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         public BroadcastingPortSwitchedEventArgs(int portNumber)
         {
             this.portNumber = portNumber;
         }
-
-        #endregion
 
         #region Properties
 

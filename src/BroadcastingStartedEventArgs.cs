@@ -5,8 +5,6 @@ namespace Cameras
 {
     public sealed class BroadcastingStartedEventArgs : EventArgs
     {
-        #region broadcasting
-
         readonly string broadcastingUrl;
         ReasonForStartingBroadcasting reasonForStartingBroadcasting;
 
@@ -16,7 +14,6 @@ namespace Cameras
             this.broadcastingUrl = broadcastingUrl;
             Reason = reasonForStartingBroadcasting;
         }
-        #endregion
 
         #region Properties
 

@@ -7,14 +7,11 @@ namespace Cameras
     {
         ReasonForStoppingBroadcasting reasonForStoppingBroadcasting;
 
-        #region broadcasting
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         public BroadcastingStoppedEventArgs(ReasonForStoppingBroadcasting reasonForStoppingBroadcasting)
         {
             Reason = reasonForStoppingBroadcasting;
         }
-        #endregion
 
         #region Properties
 

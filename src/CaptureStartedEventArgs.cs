@@ -15,14 +15,10 @@ namespace Cameras
             private set { reason = value; }
         }
 
-        #region capturestartedeventargs
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         public CaptureStartedEventArgs(CaptureStartReason reason)
         {
             Reason = reason;
         }
-
-        #endregion
     }
 }

@@ -19,14 +19,10 @@ namespace Cameras
 
         #endregion
 
-        #region capturestoppedeventargs
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         public CaptureStoppedEventArgs(CaptureStopReason reason)
         {
             Reason = reason;
         }
-
-        #endregion
     }
 }

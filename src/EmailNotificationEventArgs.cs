@@ -5,8 +5,6 @@ namespace Cameras
 {
     public class EmailNotificationEventArgs : EventArgs
     {
-        #region emailnotification
-
         EmailType emailType;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -14,8 +12,6 @@ namespace Cameras
         {
             this.EmailType = emailType;
         }
-
-        #endregion
 
         #region Properties
 

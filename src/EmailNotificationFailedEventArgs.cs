@@ -27,8 +27,6 @@ namespace Cameras
 
         #endregion
 
-        #region emailnotification
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         public EmailNotificationFailedEventArgs(EmailType emailType, EmailFailureReason failureReason, string description)
             : base(emailType)
@@ -36,6 +34,5 @@ namespace Cameras
             this.Description = description;
             this.FailureReason = failureReason;
         }
-        #endregion
     }
 }

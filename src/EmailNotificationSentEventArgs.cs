@@ -4,12 +4,10 @@ namespace Cameras
 {
     public sealed class EmailNotificationSentEventArgs : EmailNotificationEventArgs
     {
-        #region emailnotification
         [MethodImpl(MethodImplOptions.NoInlining)]
         public EmailNotificationSentEventArgs(EmailType emailType)
             : base(emailType)
         {
         }
-        #endregion
     }
 }

@@ -4,12 +4,10 @@ namespace Cameras
 {
     public sealed class EmailNotificationStartedEventArgs : EmailNotificationEventArgs
     {
-        #region emailnotification
         [MethodImpl(MethodImplOptions.NoInlining)]
         public EmailNotificationStartedEventArgs(EmailType emailType)
             : base(emailType)
         {
         }
-        #endregion
     }
 }

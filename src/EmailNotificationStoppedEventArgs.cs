@@ -4,12 +4,10 @@ namespace Cameras
 {
     public sealed class EmailNotificationStoppedEventArgs : EmailNotificationEventArgs
     {
-        #region emailnotification
         [MethodImpl(MethodImplOptions.NoInlining)]
         public EmailNotificationStoppedEventArgs(EmailType emailType)
             : base(emailType)
         {
         }
-        #endregion
     }
 }

@@ -19,14 +19,10 @@ namespace Cameras
 
         #endregion
 
-        #region encounteredlowdiscspaceeventargs
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         public EncounteredLowDiscSpaceEventArgs(string folderPath)
         {
             FolderPath = folderPath;
         }
-
-        #endregion
     }
 }

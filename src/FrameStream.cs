@@ -22,18 +22,12 @@ namespace Cameras
             remove { newFrameArrived -= value; }
         }
 
-        #region framestream
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         public FrameStream(Camera.IFrameStream frameStream)
         {
             this.frameStream = frameStream;
             this.frameStream.NewFrameArrived += OnNewFrameArrived;
         }
-
-        #endregion
-
-        #region eventhandlers
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void OnNewFrameArrived(object sender, Camera.NewFrameArrivedEventArgs e)
@@ -47,9 +41,8 @@ namespace Cameras
             if(newFrameArrived!=null)
                 newFrameArrived(this, new NewFrameArrivedEventArgs2(e.Frame));
         }
-        #endregion
 
-        #region IFrameStreamWrapper Members
+        #region IFrameStream Members
 
         #region IDisposable Members
 

@@ -31,8 +31,6 @@ namespace Cameras
         }
         #endregion
 
-        #region alertmanagerbase
-
         /// <summary>
         /// Creates a new LaunchProgramFailedEventArgs object with the specified errorDescription
         /// and programName
@@ -45,6 +43,5 @@ namespace Cameras
             ErrorDescription = errorDescription;
             ProgramName = programName;
         }
-        #endregion
     }
 }

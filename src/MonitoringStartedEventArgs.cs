@@ -7,14 +7,11 @@ namespace Cameras
     {
         MonitoringStartReason reason;
 
-        #region monitoring
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         public MonitoringStartedEventArgs(MonitoringStartReason reason)
         {
             Reason = reason;
         }
-        #endregion
 
         #region Properties
 

@@ -19,13 +19,10 @@ namespace Cameras
         
         #endregion
 
-        #region monitoring
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         public MonitoringStoppedEventArgs(MonitoringStopReason reason)
         {
             Reason = reason;
         }
-        #endregion
     }
 }

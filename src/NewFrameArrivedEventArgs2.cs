@@ -6,8 +6,6 @@ namespace Cameras
 {
     public class NewFrameArrivedEventArgs2 : EventArgs
     {
-        #region recording
-
         Image image;
 
         public Image Frame
@@ -23,6 +21,5 @@ namespace Cameras
         {
             Frame = frame;
         }
-        #endregion
     }
 }

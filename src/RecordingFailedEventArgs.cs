@@ -27,14 +27,11 @@ namespace Cameras
         }
         #endregion
 
-        #region recording
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         public RecordingFailedEventArgs(string folderPath, RecordingFailureReason recordingFailureReason)
         {
             this.RecordingFailureReason = recordingFailureReason;
             FolderPath = folderPath;
         }
-        #endregion
     }
 }

@@ -33,8 +33,6 @@ namespace Cameras
         }
         #endregion
 
-        #region recording
-
         /// <summary>
         /// Provides information to the event handler about a recording started event.
         /// </summary>
@@ -46,6 +44,5 @@ namespace Cameras
             RecordingFilename = recordingFileName;
             Reason = reason;
         }
-        #endregion
     }
 }

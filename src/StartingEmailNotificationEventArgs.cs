@@ -4,12 +4,10 @@ namespace Cameras
 {
     public class StartingEmailNotificationEventArgs : EmailNotificationEventArgs
     {
-        #region emailnotification
         [MethodImpl(MethodImplOptions.NoInlining)]
         public StartingEmailNotificationEventArgs(EmailType emailType)
             : base(emailType)
         {
         }
-        #endregion
     }
 }
