@@ -365,7 +365,7 @@ namespace Cameras {
     }
 
     public interface IFrameStream: IDisposable {
-        event EventHandler<NewFrameArrivedEventArgs2> NewFrameArrived;
+        event EventHandler<NewFrameArrivedEventArgs> NewFrameArrived;
     }
 
     public interface IPtzProvider: IDisposable {

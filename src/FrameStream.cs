@@ -12,9 +12,9 @@ namespace Cameras
     {
         readonly Camera.IFrameStream frameStream;
 
-        event EventHandler<NewFrameArrivedEventArgs2> newFrameArrived;
+        event EventHandler<NewFrameArrivedEventArgs> newFrameArrived;
 
-        public event EventHandler<NewFrameArrivedEventArgs2> NewFrameArrived
+        public event EventHandler<NewFrameArrivedEventArgs> NewFrameArrived
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             add { newFrameArrived += value; }
@@ -39,7 +39,7 @@ namespace Cameras
         void TriggerNewFrameArrived(Camera.NewFrameArrivedEventArgs e)
         {
             if(newFrameArrived!=null)
-                newFrameArrived(this, new NewFrameArrivedEventArgs2(e.Frame));
+                newFrameArrived(this, new NewFrameArrivedEventArgs(e.Frame));
         }
 
         #region IFrameStream Members

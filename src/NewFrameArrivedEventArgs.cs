@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 
 namespace Cameras
 {
-    public class NewFrameArrivedEventArgs2 : EventArgs
+    public class NewFrameArrivedEventArgs : EventArgs
     {
         Image image;
 
@@ -17,7 +17,7 @@ namespace Cameras
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public NewFrameArrivedEventArgs2(Image frame)
+        public NewFrameArrivedEventArgs(Image frame)
         {
             Frame = frame;
         }
