@@ -222,11 +222,11 @@ namespace Protection {
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void InitializeDelegates(int typemdt) {
-			Type o = manifestModule.ResolveType(33554432 + typemdt);
-			MethodInfo t;
-			foreach (FieldInfo s in o.GetFields()) {
-				t = (MethodInfo)manifestModule.ResolveMethod(s.MetadataToken + 100663296);
-				s.SetValue(null, (MulticastDelegate)Delegate.CreateDelegate(o, t));
+			Type delegateType = manifestModule.ResolveType(33554432 + typemdt);
+			MethodInfo method;
+			foreach (FieldInfo field in delegateType.GetFields()) {
+				method = (MethodInfo)manifestModule.ResolveMethod(field.MetadataToken + 100663296);
+				field.SetValue(null, Delegate.CreateDelegate(delegateType, method));
 			}
 		}
 		
